@@ -37,6 +37,11 @@ namespace InstrumentCfg.Tests
 			get { return Path.Combine(Data, "instr/default"); }
 		}
 
+		protected string InstrumentFile
+		{
+			get { return Path.Combine(InstrumentFolder, "instrument.xml"); }
+		}
+
 		[SetUp]
 		public void MakeHomes()
 		{
@@ -142,9 +147,14 @@ namespace InstrumentCfg.Tests
 			form.ActiveControl = Get<TextBox>(form, "textBoxInstName");
 		}
 
+		protected static object Field(Form form, string name)
+		{
+			return typeof(form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
 		protected static string ErrorOf(Form form, Control box)
 		{
-			return ((ErrorProvider) typeof(form1).GetField("errorProvider1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).GetError(box);
+			return ((ErrorProvider) Field(form, "errorProvider1")).GetError(box);
 		}
 
 		protected static object Registered(string name)

@@ -17,7 +17,7 @@ namespace InstrumentCfg.Tests
 			form1 form = Open();
 			Assert.That(Press(form, "buttonOK"), Is.EqualTo(new[] { "Select Mass Spectrometer device in the configuration.\n\n" }));
 			Assert.IsTrue(form.Visible);
-			Assert.IsFalse(File.Exists(Path.Combine(InstrumentFolder, "instrument.xml")));
+			Assert.IsFalse(File.Exists(InstrumentFile));
 			form.Close();
 
 			form = Open("/allowlconly");
@@ -133,7 +133,7 @@ namespace InstrumentCfg.Tests
 			StringAssert.Contains("did not report its model", boxes[0]);
 			Assert.AreEqual("Instrument configuration failed.", boxes[1]);
 			Assert.AreEqual(0, progress.Value);
-			Assert.IsFalse(File.Exists(Path.Combine(InstrumentFolder, "instrument.xml")));
+			Assert.IsFalse(File.Exists(InstrumentFile));
 			Assert.IsNull(Registered("ConfiguredMSDevice"));
 
 			Get<TextBox>(form, "textBoxIPQqQ").Text = "127.0.0.5";
@@ -177,7 +177,7 @@ namespace InstrumentCfg.Tests
 			Choose(form, "TOF", "127.0.0.5");
 			Assert.IsEmpty(Press(form, "buttonCancel"));
 			Assert.IsTrue(form.IsDisposed);
-			Assert.IsFalse(File.Exists(Path.Combine(InstrumentFolder, "instrument.xml")));
+			Assert.IsFalse(File.Exists(InstrumentFile));
 			Assert.IsNull(Registered("ConfiguredMSDevice"));
 		}
 
@@ -185,7 +185,7 @@ namespace InstrumentCfg.Tests
 		public void Help_AsksForTheInstrumentTopicOfTheSystemHelpFile()
 		{
 			form1 form = Open();
-			HelpProvider help = (HelpProvider) typeof(form1).GetField("helpProvider1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+			HelpProvider help = (HelpProvider) Field(form, "helpProvider1");
 			Assert.AreEqual(new CSysUtilsWrapper().GetPicardHelpFile(), help.HelpNamespace);
 			Assert.AreEqual("56160", help.GetHelpKeyword(form));
 			Assert.AreEqual(HelpNavigator.TopicId, help.GetHelpNavigator(form));
