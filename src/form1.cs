@@ -589,7 +589,8 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 
 			// Saving writes the registry technique and persists every object, while releasing only
-			// frees them, so a failed run leaves nothing saved by this method.
+			// frees them, so a failed run leaves nothing saved by this method; the instrument and
+			// the cached drivers are then opened again for the next attempt.
 			if (bRes) //Save..
 			{
 				SaveConfig(ObjMSDD, ObjClusterDD, ObjADCDD, ObjCTCDD, m_objLI, objLIConf, msTypeId);
@@ -598,6 +599,20 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 			else //release..
 			{
 				ReleaseConfig(ObjMSDD, ObjClusterDD, ObjADCDD, ObjCTCDD, m_objLI, objLIConf);
+
+				object DevObj;
+				string strErrMsg;
+				m_objSysUtilsWrapper.GetInstrIMO(m_strInstrName, 0, out strErrMsg, out DevObj);
+				m_objLI = DevObj as HPCLOGICALINSTRUMENTINFORMATIONMANAGERLib.HPCLogicalInstrumentIMO;
+				foreach (KeyValuePair<string, CDevice> device in m_CollDevices)
+				{
+					string strObjid = "";
+					string strObjRev = "";
+					string strTypeId = "";
+					Tokanize(device.Key, ref strObjid, ref strObjRev, ref strTypeId);
+					m_objSysUtilsWrapper.GetDeviceDriverIMO(m_strInstrName, Convert.ToInt32(strTypeId), strObjid, 0, out strErrMsg, out DevObj);
+					device.Value.DataAccess = DevObj as HpChemIfc.IChemDataAccess;
+				}
 			}
 
 			if (false == bRes)

@@ -91,10 +91,15 @@ public class CSysUtilsWrapper
 	}
 
 	/// <summary>
-	/// The stand-in's objects are managed, so there is no reference to release.
+	/// A released object can no longer be used; saving it was done before, if at all.
 	/// </summary>
 	public void ReleaseIMO(object Obj)
 	{
+		ChemObject released = Obj as ChemObject;
+		if (released != null)
+		{
+			released.Released = true;
+		}
 	}
 
 	/// <summary>

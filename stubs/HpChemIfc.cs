@@ -1,10 +1,12 @@
 // Stand-in for the host system's HpChemIfc COM library: the attribute access that every instrument
 // and device driver object offers. ChemObject is the stand-in's own driver object: its attributes
 // are kept by name (names compare without case) and written as XML into the instrument folder; the
-// model of the device at its link address comes from the stand-in device list.
+// model of the device at its link address comes from the stand-in device list. Once released, an
+// object refuses to be used, as a released COM object does.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Runtime.InteropServices;
 using System.Xml.Linq;
 
 namespace HpChemIfc
@@ -27,6 +29,7 @@ namespace HpChemIfc
 		/// The file in the instrument folder that Save writes and Load reads.
 		/// </summary>
 		internal string File;
+		internal bool Released;
 
 		internal ChemObject(string file)
 		{
@@ -39,6 +42,7 @@ namespace HpChemIfc
 		/// </summary>
 		public object Get(string LocStr, string Type, int Flags = 0)
 		{
+			CheckNotReleased();
 			if (string.Equals(LocStr, "[LocalComponentModel]", StringComparison.OrdinalIgnoreCase))
 			{
 				return CSysUtilsWrapper.GetDeviceModel(Get("reg[configuration].obj[1].ndr[LinkAddress]", Type).ToString());
@@ -53,6 +57,7 @@ namespace HpChemIfc
 
 		public void Set(int Reserved, string LocStr, string Type, int Flags, ref object Value)
 		{
+			CheckNotReleased();
 			if (!m_attributes.ContainsKey(LocStr))
 			{
 				throw new ArgumentException("Attribute not found: " + LocStr);
@@ -62,7 +67,16 @@ namespace HpChemIfc
 
 		public void Add(int Reserved, string LocStr, string TypeCode, int Flags)
 		{
+			CheckNotReleased();
 			m_attributes[LocStr] = TypeCode == "NDR_DOUBLE_CODE" ? (object) 0d : "";
+		}
+
+		private void CheckNotReleased()
+		{
+			if (Released)
+			{
+				throw new InvalidComObjectException("The object has been released and cannot be used.");
+			}
 		}
 
 		internal void Put(string name, object value)
