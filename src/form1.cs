@@ -1860,8 +1860,8 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		}
 
 		/// <summary>
-		/// Accepts ports 1 to 16; text that is not a number sets the error and returns false, which
-		/// stops OK.
+		/// Accepts ports 1 to 16; a port outside them or text that is not a number sets the error
+		/// and returns false, which stops OK.
 		/// </summary>
 		private bool ValidateCTCCOMPort()
 		{
@@ -1877,6 +1877,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 					{
 						errMessage = "Input number between 1 - 16";
 						errorProvider1.SetError(textBoxCOMPortCTC, errMessage);
+						return false;
 					}
 					else
 					{

@@ -104,7 +104,7 @@ namespace InstrumentCfg.Tests
 		}
 
 		[Test]
-		public void ComPortCheck_StopsOkOnlyWhenNotANumber()
+		public void ComPortCheck_StopsOkWhenNotANumberOrOutsideOneToSixteen()
 		{
 			form1 form = Open("/allowlconly");
 			TextBox port = Check(form, "checkBoxCTC", "textBoxCOMPortCTC", "x");
@@ -117,9 +117,11 @@ namespace InstrumentCfg.Tests
 			foreach (string outside in new[] { "0", "17" })
 			{
 				port.Text = outside;
-				Leave(form, port);
+				Assert.IsEmpty(Press(form, "buttonOK"));
 				Assert.AreEqual("Input number between 1 - 16", ErrorOf(form, port));
 			}
+			Assert.IsFalse(File.Exists(InstrumentFile));
+			port.Text = "16";
 			Assert.That(Press(form, "buttonOK"), Is.EqualTo(new[] { Success }));
 		}
 
