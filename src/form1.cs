@@ -1338,10 +1338,9 @@ namespace Agilent.MSAcquisition.InstrumentCfg
               XmlNodeList ReaderList = Doc.DocumentElement.ChildNodes;
               foreach (XmlNode techniqueList in ReaderList)
               {
-                // An XPath beginning with // searches the whole document, so every child node
-                // finds the first Name and TypeID in the file.
-                XmlNode techniqueName = techniqueList.SelectSingleNode("//Name");
-                XmlNode techniqueID = techniqueList.SelectSingleNode("//TypeID");
+                // Each technique entry gives its own Name and TypeID.
+                XmlNode techniqueName = techniqueList.SelectSingleNode(".//Name");
+                XmlNode techniqueID = techniqueList.SelectSingleNode(".//TypeID");
                 long type_id = Convert.ToInt64(techniqueID.InnerText);
                 string techniquenames = techniqueName.InnerText;
 

@@ -68,7 +68,7 @@ namespace InstrumentCfg.Tests
 
 		protected void WriteTechnique(string name, T type)
 		{
-			File.WriteAllText(Path.Combine(TechniqueFolder, name + ".xml"), "<Technique><Name>" + name + "</Name><TypeID>" + (int) type + "</TypeID></Technique>");
+			File.WriteAllText(Path.Combine(TechniqueFolder, name + ".xml"), "<Techniques><Technique><Name>" + name + "</Name><TypeID>" + (int) type + "</TypeID></Technique></Techniques>");
 		}
 
 		protected form1 Open(params string[] args)

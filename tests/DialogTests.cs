@@ -29,13 +29,19 @@ namespace InstrumentCfg.Tests
 		public void TechniqueFiles_EnableOnlyTheKindsTheyName()
 		{
 			File.Delete(Path.Combine(TechniqueFolder, "QqQ.xml"));
-			File.WriteAllText(Path.Combine(TechniqueFolder, "TOF.xml"), "<Technique><Name>TOF</Name></Technique>");
+			File.WriteAllText(Path.Combine(TechniqueFolder, "TOF.xml"), "<Techniques><Technique><Name>TOF</Name></Technique></Techniques>");
 			form1 form = Open();
 			Assert.IsEmpty(Shown);
 			Assert.IsTrue(Get<RadioButton>(form, "radioButtonQTOF").Enabled);
 			Assert.IsFalse(Get<RadioButton>(form, "radioButtonQqQ").Enabled);
 			Assert.IsFalse(Get<RadioButton>(form, "radioButtonTOF").Enabled);
 			Assert.IsFalse(Get<TextBox>(form, "textBoxIPTOF").Enabled);
+			form.Close();
+
+			File.WriteAllText(Path.Combine(TechniqueFolder, "TOF.xml"), "<Techniques><Technique><Name>QqQ</Name><TypeID>4</TypeID></Technique><Technique><Name>TOF</Name><TypeID>2</TypeID></Technique></Techniques>");
+			form = Open();
+			Assert.IsTrue(Get<RadioButton>(form, "radioButtonQqQ").Enabled);
+			Assert.IsTrue(Get<RadioButton>(form, "radioButtonTOF").Enabled);
 		}
 
 		[Test]
