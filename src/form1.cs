@@ -1611,6 +1611,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 							objDD = obj.DataAccess;
 							value = objDD.Get(LocStr, "VARIANT");
+							textBoxIPTOF.Text = value.ToString();
 						}
 
 						break;
@@ -1630,6 +1631,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 							objDD = obj.DataAccess;
 							value = objDD.Get(LocStr, "VARIANT");
+							textBoxIPQTOF.Text = value.ToString();
 						}
 
 						break;
@@ -1649,8 +1651,6 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 							objDD = obj.DataAccess;
 							value = objDD.Get(LocStr, "VARIANT");
-							// QqQ fills its address directly, while TOF and QTOF fill theirs only
-							// in the second switch.
 							textBoxIPQqQ.Text = value.ToString();
 						}
 

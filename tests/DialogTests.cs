@@ -226,6 +226,8 @@ namespace InstrumentCfg.Tests
 			Assert.IsTrue(Get<RadioButton>(form, "radioButtonTOF").Checked);
 			Assert.IsFalse(Get<RadioButton>(form, "radioButtonQTOF").Checked);
 			Assert.IsFalse(Get<RadioButton>(form, "radioButtonQqQ").Checked);
+			// No technique is registered, and the stored address is shown all the same.
+			Assert.AreEqual("127.0.0.5", Get<TextBox>(form, "textBoxIPTOF").Text);
 		}
 
 		[Test]
