@@ -471,12 +471,12 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		}
 
 		/// <summary>
-		/// The literals are lowercased and the argument is not, so the flag is set when the
-		/// argument equals "/allowlconly" or "/allownoms" exactly.
+		/// The argument and the literals are lowercased, so the flag is set for "/AllowLCOnly" or
+		/// "/AllowNoMS" in any case.
 		/// </summary>
 		private void ParseCommandLineArgument(string arg)
 		{
-			if (arg == "/AllowLCOnly".ToLower() || arg == "/AllowNoMS".ToLower())
+			if (arg.ToLower() == "/AllowLCOnly".ToLower() || arg.ToLower() == "/AllowNoMS".ToLower())
 			{
 				m_AllowLCOnly = true; ;
 			}
