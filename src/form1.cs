@@ -478,7 +478,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		{
 			if (arg.ToLower() == "/AllowLCOnly".ToLower() || arg.ToLower() == "/AllowNoMS".ToLower())
 			{
-				m_AllowLCOnly = true; ;
+				m_AllowLCOnly = true;
 			}
 
 
@@ -1694,7 +1694,6 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 						break;
 				}
 			}
-			;
 		}
 
 
@@ -2166,7 +2165,6 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 					break;
 
 			}
-			;
 
 		}
 
@@ -2315,17 +2313,15 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 					Dictionary<long, string>.KeyCollection keys = m_CollTechniques.Keys;
 
+					Dictionary<long, string>.KeyCollection.Enumerator key = keys.GetEnumerator();
+					while (key.MoveNext())
 					{
-						Dictionary<long, string>.KeyCollection.Enumerator key = keys.GetEnumerator();
-						while (key.MoveNext())
-						{
 
-							string HardwareID = "";
-							bool bResult = m_CollTechniques.TryGetValue(key.Current, out HardwareID);
-							if (bResult && temp == HardwareID)
-							{
-								return key.Current;
-							}
+						string HardwareID = "";
+						bool bResult = m_CollTechniques.TryGetValue(key.Current, out HardwareID);
+						if (bResult && temp == HardwareID)
+						{
+							return key.Current;
 						}
 					}
 
