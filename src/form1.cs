@@ -465,7 +465,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 
 			}
-			catch (SystemException exp)
+			catch (SystemException)
 			{
 			}
 		}
@@ -493,8 +493,6 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		/// </summary>
 		private bool ConfigureInstrument(long msTypeId)
 		{
-			string strAppName = MSSCICAPPNAME;
-
 			// Each PerformStep adds 10: from 0 the bar reads 10, 20 and 30 through the setup, then
 			// 40, 50, 60 and 70 after the MS, LC, ADC and CTC steps, and is set to 100 after
 			// saving.
@@ -534,16 +532,14 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 			// /////////////////////////////////////////////////////////////////////////
 
 
-			HpChemIfc.IChemDataAccess[] collRelatedOBj = new HpChemIfc.IChemDataAccess[0];
-			// InitObject takes the related objects by ref as an object, so the empty array is
-			// boxed first.
-			object collRelatedOBj1 = collRelatedOBj;
+			// InitObject takes the related objects, here none, by ref as an object.
+			object relatedObjects = new HpChemIfc.IChemDataAccess[0];
 
 			var objLIConf = new HpcLIConfClass();
 
 			if (null != objLIConf)
 			{
-				objLIConf.InitObject(m_objLI as _ComstubDLL, ref collRelatedOBj1, strAppName);
+				objLIConf.InitObject(m_objLI as _ComstubDLL, ref relatedObjects, MSSCICAPPNAME);
 			}
 			else
 			{
@@ -567,19 +563,16 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 			if (bRes)
 			{
-				bRes = false;
 				bRes = ConfigureLCDevice(out ObjClusterDD);
 				progressBar1.PerformStep();
 			}
 			if (bRes)
 			{
-				bRes = false;
 				bRes = ConfigureADCDevice(out ObjADCDD);
 				progressBar1.PerformStep();
 			}
 			if (bRes)
 			{
-				bRes = false;
 				bRes = ConfigureCTCDevice(out ObjCTCDD);
 				progressBar1.PerformStep();
 			}
@@ -644,8 +637,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 				Dictionary<string, CDevice>.Enumerator colTemp = m_CollDevices.GetEnumerator();
 				while (colTemp.MoveNext())
 				{
-					object objTemp = colTemp.Current.Value;
-					CDevice objDevice = objTemp as CDevice;
+					CDevice objDevice = colTemp.Current.Value;
 					if (null != objDevice)
 					{
 						objDevice.DataAccess = null;
@@ -765,7 +757,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 				return true;
 
 			}
-			catch (Exception exp)
+			catch (Exception)
 			{
 				return false;
 			}
@@ -848,7 +840,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 				return true;
 			}
-			catch (Exception exp)
+			catch (Exception)
 			{
 				return false;
 			}
@@ -1158,7 +1150,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 			// Only the first cached device of this type is reused, so a configuration never
 			// receives a second driver of the same type from this method.
-			CDevice obj = GetDevice((long) tid);
+			CDevice obj = GetDevice(tid);
 			if (obj == null)
 			{
 				m_objSysUtilsWrapper.GetDeviceDriverIMO(m_strInstrName, Convert.ToInt32(tid), "", 0, out ErrorGetDDMessage, out value);
@@ -1292,7 +1284,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 			// Get LocStr if not present then create and set value..
 			try
 			{
-				object obj = ObjDOPIMO.Get(LocStr, "VARIANT", 0);
+				ObjDOPIMO.Get(LocStr, "VARIANT", 0);
 			}
 			catch(Exception)
 			{
@@ -1389,8 +1381,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 				}
 
 
-				object objt = m_objLI.Get("instrument_name", "VARIANT");
-				textBoxInstName.Text = objt as string;
+				textBoxInstName.Text = m_objLI.Get("instrument_name", "VARIANT") as string;
 
 
 				COLLECTIONLIBLib.IChemDBCollection objCollection = m_objLI as COLLECTIONLIBLib.IChemDBCollection;
@@ -1456,7 +1447,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 			catch(Exception exp)
 			{
-				ErrorMsgBox("Unhandled Exception \n\n" + exp.Message.ToString());
+				ErrorMsgBox("Unhandled Exception \n\n" + exp.Message);
 				return false;
 			}
 
@@ -2297,7 +2288,6 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		{
 			long bRes = (long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.InvalidMSDevice;
 			Microsoft.Win32.RegistryKey keyQTCCU = null;
-			Microsoft.Win32.RegistryKey keyTOFSIMS = null;
 
 			try
 			{
@@ -2345,12 +2335,6 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 				{
 					keyQTCCU.Close();
 					keyQTCCU = null;
-				}
-
-				if (null != keyTOFSIMS)
-				{
-					keyTOFSIMS.Close();
-					keyTOFSIMS = null;
 				}
 
 			}
@@ -2444,7 +2428,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 			try
 			{
 
-				if ((object)m_ctlConfig != null && null != m_objCtcBlobXml)
+				if (null != m_ctlConfig && null != m_objCtcBlobXml)
 				{
 					return true;
 				}
@@ -2542,11 +2526,11 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 					string[] strsHostName = objHost.Aliases;
 					if (null != strsHostName && strsHostName.GetLength(0) > 0)
 					{
-						return strsHostName[0].ToString();
+						return strsHostName[0];
 					}
 				}
 			}
-			catch(Exception exp)
+			catch(Exception)
 			{
 			}
 
@@ -2564,9 +2548,8 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 			try
 			{
 				IPHostEntry objHost = Dns.GetHostEntry(HostNameOrAddress);
-				IPAddress[] pTemp = objHost.AddressList;
 
-				return pTemp[0].ToString();
+				return objHost.AddressList[0].ToString();
 
 			}
 			catch (Exception exp)
@@ -2589,7 +2572,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 				Dns.GetHostByAddress(IP);
 
 			}
-			catch (SocketException e1)
+			catch (SocketException)
 			{
 				return false;
 			}
