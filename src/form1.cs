@@ -1992,9 +1992,9 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 			}
 			else
 			{
-				// With no MS device the value passed is 0; SetMSTechnique writes only when the id
-				// matches one of its cases.
-				SetMSTechnique(0);
+				// With no MS device the id is Invalid, for which SetMSTechnique writes an empty
+				// technique name.
+				SetMSTechnique((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.Invalid);
 			}
 
 			m_objSysUtilsWrapper.SaveIMO(objMSDD);
