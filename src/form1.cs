@@ -634,10 +634,10 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 			if (null != m_CollDevices)
 			{
-				Dictionary<string, CDevice>.Enumerator colTemp = m_CollDevices.GetEnumerator();
-				while (colTemp.MoveNext())
+				Dictionary<string, CDevice>.Enumerator device = m_CollDevices.GetEnumerator();
+				while (device.MoveNext())
 				{
-					CDevice objDevice = colTemp.Current.Value;
+					CDevice objDevice = device.Current.Value;
 					if (null != objDevice)
 					{
 						objDevice.DataAccess = null;
@@ -1327,18 +1327,18 @@ namespace Agilent.MSAcquisition.InstrumentCfg
             try
             {
               Doc.Load(fInfo.FullName);
-              XmlNodeList ReaderList = Doc.DocumentElement.ChildNodes;
-              foreach (XmlNode techniqueList in ReaderList)
+              XmlNodeList techniqueNodes = Doc.DocumentElement.ChildNodes;
+              foreach (XmlNode technique in techniqueNodes)
               {
                 // Each technique entry gives its own Name and TypeID.
-                XmlNode techniqueName = techniqueList.SelectSingleNode(".//Name");
-                XmlNode techniqueID = techniqueList.SelectSingleNode(".//TypeID");
+                XmlNode techniqueName = technique.SelectSingleNode(".//Name");
+                XmlNode techniqueID = technique.SelectSingleNode(".//TypeID");
                 long type_id = Convert.ToInt64(techniqueID.InnerText);
-                string techniquenames = techniqueName.InnerText;
+                string strTechniqueName = techniqueName.InnerText;
 
                 // A type id already recorded makes Dictionary.Add throw; the per-file catch then
                 // skips the rest of that file.
-                SetMSTechniqueInfo(type_id, techniquenames);
+                SetMSTechniqueInfo(type_id, strTechniqueName);
 
               }
 
@@ -1401,18 +1401,18 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 						string strTypeId = "";
 						string strErrMess = "";
 
-						CDevice objCT = new CDevice();
+						CDevice objCachedDevice = new CDevice();
 
 						//Get DAPI for each device Instance stored in the configuration..
 						Tokanize(deviceList.GetValue(i).ToString(), ref strObjid, ref strObjRev, ref strTypeId);
 						m_objSysUtilsWrapper.GetDeviceDriverIMO(m_strInstrName, Convert.ToInt32(strTypeId), strObjid, 0, out strErrMess, out objDevice);
 
-						objCT.DataAccess = objDevice as HpChemIfc.IChemDataAccess;
-						if (null != objCT.DataAccess)
+						objCachedDevice.DataAccess = objDevice as HpChemIfc.IChemDataAccess;
+						if (null != objCachedDevice.DataAccess)
 						{
 							// Only drivers that opened are cached; a failed one is reported and
 							// left out, so its controls fall back to defaults.
-							m_CollDevices.Add(deviceList.GetValue(i).ToString(), objCT);
+							m_CollDevices.Add(deviceList.GetValue(i).ToString(), objCachedDevice);
 						}
 						else
 						{
@@ -2104,23 +2104,23 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		/// </summary>
 		private bool IsMSDevicePresent(out long typeid)
 		{
-			bool bRes = IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.TOF);
-			bool bResTemp = IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QTOF);
-			bool bResQQNew = IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QqQ);
+			bool bTOF = IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.TOF);
+			bool bQTOF = IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QTOF);
+			bool bQqQ = IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QqQ);
 
-			if (bRes)
+			if (bTOF)
 			{
 				typeid = (long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.TOF;
 				return true;
 			}
 
-			if (bResTemp)
+			if (bQTOF)
 			{
 				typeid = (long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QTOF;
 				return true;
 			}
 
-			if (bResQQNew)
+			if (bQqQ)
 			{
 				typeid = (long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QqQ;
 				return true;
@@ -2170,14 +2170,14 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		private bool SetMSTechnique(long type_id)
 		{
 			bool bRes = false;
-			Microsoft.Win32.RegistryKey keyQTCCU = null;
+			Microsoft.Win32.RegistryKey keyTechnique = null;
 			Microsoft.Win32.RegistryKey keyCreateSubKey = null;
 
 
 			try
 			{
 
-				string HardwareID = "";
+				string techniqueName = "";
 				// For TOF, QTOF or QqQ the name must have been read from a technique file, or
 				// nothing is written.
 				switch (type_id)
@@ -2188,13 +2188,13 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 
 					case (long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.TOF:
-						bRes = m_CollTechniques.TryGetValue(type_id, out HardwareID);
+						bRes = m_CollTechniques.TryGetValue(type_id, out techniqueName);
 						break;
 					case (long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QTOF:
-						bRes = m_CollTechniques.TryGetValue(type_id, out HardwareID);
+						bRes = m_CollTechniques.TryGetValue(type_id, out techniqueName);
 						break;
 					case (long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QqQ:
-						bRes = m_CollTechniques.TryGetValue(type_id, out HardwareID);
+						bRes = m_CollTechniques.TryGetValue(type_id, out techniqueName);
 						break;
 				}
 
@@ -2208,12 +2208,12 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 				// Opening for write fails without throwing when the key is absent, which is why
 				// CreateSubKey follows.
-				keyQTCCU = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(MS_TECHNIQUE_KEY, true);
+				keyTechnique = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(MS_TECHNIQUE_KEY, true);
 
-				if (null != keyQTCCU)
+				if (null != keyTechnique)
 				{
-					keyQTCCU.SetValue("ConfiguredMSDevice", HardwareID);
-					keyQTCCU.Flush();
+					keyTechnique.SetValue("ConfiguredMSDevice", techniqueName);
+					keyTechnique.Flush();
 					bRes = true;
 				}
 				else
@@ -2221,7 +2221,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 					keyCreateSubKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(MS_TECHNIQUE_KEY);
 					if (null != keyCreateSubKey)
 					{
-						keyCreateSubKey.SetValue("ConfiguredMSDevice", HardwareID);
+						keyCreateSubKey.SetValue("ConfiguredMSDevice", techniqueName);
 						keyCreateSubKey.Flush();
 
 						bRes = true;
@@ -2241,12 +2241,12 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 				{
 					if (bRes)
 					{
-						Microsoft.Win32.RegistryKey key_mepc;
-						key_mepc = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(MS_TECHNIQUE_KEY, true);
+						Microsoft.Win32.RegistryKey keyModel;
+						keyModel = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(MS_TECHNIQUE_KEY, true);
 
-						key_mepc.SetValue("ConfiguredMSModel", m_strMSModel);
-						key_mepc.Close();
-						key_mepc = null;
+						keyModel.SetValue("ConfiguredMSModel", m_strMSModel);
+						keyModel.Close();
+						keyModel = null;
 					}
 				}
 
@@ -2261,10 +2261,10 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 			}
 			finally
 			{
-				if (null != keyQTCCU)
+				if (null != keyTechnique)
 				{
-					keyQTCCU.Close();
-					keyQTCCU = null;
+					keyTechnique.Close();
+					keyTechnique = null;
 				}
 
 				if (null != keyCreateSubKey)
@@ -2286,20 +2286,20 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		/// </summary>
 		private long GetMSTechnique()
 		{
-			long bRes = (long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.InvalidMSDevice;
-			Microsoft.Win32.RegistryKey keyQTCCU = null;
+			long typeId = (long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.InvalidMSDevice;
+			Microsoft.Win32.RegistryKey keyTechnique = null;
 
 			try
 			{
 
-				string temp = "";
+				string strTechnique = "";
 
-				keyQTCCU = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(MS_TECHNIQUE_KEY, true);
+				keyTechnique = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(MS_TECHNIQUE_KEY, true);
 
-				if (null != keyQTCCU)
+				if (null != keyTechnique)
 				{
 					// A missing value makes ToString throw, and the catch returns InvalidMSDevice.
-					temp = keyQTCCU.GetValue("ConfiguredMSDevice").ToString();
+					strTechnique = keyTechnique.GetValue("ConfiguredMSDevice").ToString();
 
 					Dictionary<long, string>.KeyCollection keys = m_CollTechniques.Keys;
 
@@ -2307,9 +2307,9 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 					while (key.MoveNext())
 					{
 
-						string HardwareID = "";
-						bool bResult = m_CollTechniques.TryGetValue(key.Current, out HardwareID);
-						if (bResult && temp == HardwareID)
+						string techniqueName = "";
+						bool bResult = m_CollTechniques.TryGetValue(key.Current, out techniqueName);
+						if (bResult && strTechnique == techniqueName)
 						{
 							return key.Current;
 						}
@@ -2321,25 +2321,25 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 
 
-				return bRes;
+				return typeId;
 
 			}
 			catch(Exception)
 			{
-				bRes = (long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.InvalidMSDevice;
+				typeId = (long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.InvalidMSDevice;
 
 			}
 			finally
 			{
-				if (null != keyQTCCU)
+				if (null != keyTechnique)
 				{
-					keyQTCCU.Close();
-					keyQTCCU = null;
+					keyTechnique.Close();
+					keyTechnique = null;
 				}
 
 			}
 
-			return bRes;
+			return typeId;
 		}
 
 		/// <summary>
@@ -2523,10 +2523,10 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 					}
 
 
-					string[] strsHostName = objHost.Aliases;
-					if (null != strsHostName && strsHostName.GetLength(0) > 0)
+					string[] strsAliases = objHost.Aliases;
+					if (null != strsAliases && strsAliases.GetLength(0) > 0)
 					{
-						return strsHostName[0];
+						return strsAliases[0];
 					}
 				}
 			}
