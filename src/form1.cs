@@ -4,7 +4,7 @@
  * instrument object and the device drivers it already lists, and fills the controls from their
  * stored attributes. On OK it validates the addresses and COM port, then configures the MS, LC,
  * ADC and CTC devices in that order, stopping at the first failure. Each device driver object gets
- * its attributes and is related to the logical instrument under an "id:rev:type" key; Tokanize
+ * its attributes and is related to the logical instrument under an "id:rev:type" key; Tokenize
  * later splits keys of that form. On success it writes the technique name to the registry, then
  * saves and releases every object; on failure it releases them without saving.
  */
@@ -97,7 +97,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		private HPCLOGICALINSTRUMENTINFORMATIONMANAGERLib.HPCLogicalInstrumentIMO m_objLI;
 		/// <summary>
 		/// Keyed by the "id:rev:type" strings from the instrument's Device collection; GetDevice
-		/// and IsDevicePresnt look devices up by the type part of the key.
+		/// and IsDevicePresent look devices up by the type part of the key.
 		/// </summary>
 		private Dictionary<string, CDevice> m_CollDevices;
 		/// <summary>
@@ -602,7 +602,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 					string strObjid = "";
 					string strObjRev = "";
 					string strTypeId = "";
-					Tokanize(device.Key, ref strObjid, ref strObjRev, ref strTypeId);
+					Tokenize(device.Key, ref strObjid, ref strObjRev, ref strTypeId);
 					m_objSysUtilsWrapper.GetDeviceDriverIMO(m_strInstrName, Convert.ToInt32(strTypeId), strObjid, 0, out strErrMsg, out DevObj);
 					device.Value.DataAccess = DevObj as HpChemIfc.IChemDataAccess;
 				}
@@ -904,7 +904,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 							stype = "";
 
 
-							Tokanize(device.Current.Key, ref objid, ref objrev, ref stype);
+							Tokenize(device.Current.Key, ref objid, ref objrev, ref stype);
 							objtype = Convert.ToInt64(stype);
 
 							// The six known types are configured by their own methods, so they are
@@ -1175,7 +1175,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 
 		/// <summary>
 		/// Adds the driver to the instrument's device list and records the "id:rev:type" key in its
-		/// Device collection, the key that InitializeUI and Tokanize later split.
+		/// Device collection, the key that InitializeUI and Tokenize later split.
 		/// </summary>
 		private bool BuildRelation(HpChemIfc.IChemDataAccess ObjLI, HpChemIfc.IChemDataAccess ObjDD)
 		{
@@ -1231,7 +1231,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		/// parts leaves the later refs unchanged, and callers converting an empty type string then
 		/// throw.
 		/// </summary>
-		private void Tokanize(string key, ref string ID, ref string Rev, ref string tid)
+		private void Tokenize(string key, ref string ID, ref string Rev, ref string tid)
 		{
 
 			try
@@ -1404,7 +1404,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 						CDevice objCachedDevice = new CDevice();
 
 						//Get DAPI for each device Instance stored in the configuration..
-						Tokanize(deviceList.GetValue(i).ToString(), ref strObjid, ref strObjRev, ref strTypeId);
+						Tokenize(deviceList.GetValue(i).ToString(), ref strObjid, ref strObjRev, ref strTypeId);
 						m_objSysUtilsWrapper.GetDeviceDriverIMO(m_strInstrName, Convert.ToInt32(strTypeId), strObjid, 0, out strErrMess, out objDevice);
 
 						objCachedDevice.DataAccess = objDevice as HpChemIfc.IChemDataAccess;
@@ -1471,7 +1471,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 				textBoxCOMPortCTC.Text = device_default_IP.CTC_COMPORT;
 
 			}
-			else if (IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.CTCPAL_COMPORT))
+			else if (IsDevicePresent((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.CTCPAL_COMPORT))
 			{
 				checkBoxCTC.Checked = true;
 				textBoxCOMPortCTC.Enabled = true;
@@ -1502,7 +1502,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		/// </summary>
 		private void InitializeADCUI()
 		{
-			if (IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.Agilent35900Device))
+			if (IsDevicePresent((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.Agilent35900Device))
 			{
 				checkBoxADC.Checked = true;
 				textBoxIPADC.Enabled = true;
@@ -1530,7 +1530,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		private void InitializeClusterUI()
 		{
 
-			if (IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.Agilent1100Device))
+			if (IsDevicePresent((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.Agilent1100Device))
 			{
 				checkBoxLC.Checked = true;
 				textBoxIPLC.Enabled = true;
@@ -2043,7 +2043,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 					string strObjRev = "";
 					string strTypeId = "";
 
-					Tokanize(device.Current.Key, ref strObjid, ref strObjRev, ref strTypeId);
+					Tokenize(device.Current.Key, ref strObjid, ref strObjRev, ref strTypeId);
 
 					if (typeid == Convert.ToInt64(strTypeId))
 					{
@@ -2067,7 +2067,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		/// Same search as GetDevice but returns only whether a match exists; a malformed key also
 		/// yields false.
 		/// </summary>
-		private bool IsDevicePresnt(long typeid)
+		private bool IsDevicePresent(long typeid)
 		{
 			bool bRes = false;
 			try
@@ -2080,7 +2080,7 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 					string strObjRev = "";
 					string strTypeId = "";
 
-					Tokanize(device.Current.Key, ref strObjid, ref strObjRev, ref strTypeId);
+					Tokenize(device.Current.Key, ref strObjid, ref strObjRev, ref strTypeId);
 
 					if (typeid == Convert.ToInt64(strTypeId))
 					{
@@ -2104,9 +2104,9 @@ namespace Agilent.MSAcquisition.InstrumentCfg
 		/// </summary>
 		private bool IsMSDevicePresent(out long typeid)
 		{
-			bool bTOF = IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.TOF);
-			bool bQTOF = IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QTOF);
-			bool bQqQ = IsDevicePresnt((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QqQ);
+			bool bTOF = IsDevicePresent((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.TOF);
+			bool bQTOF = IsDevicePresent((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QTOF);
+			bool bQqQ = IsDevicePresent((long) __MIDL___MIDL_itf_InstIFace_0000_5F_0001.QqQ);
 
 			if (bTOF)
 			{
